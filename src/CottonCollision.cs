@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Cotton step. Each touch on a "gel" object lowers the alpha of both the gel and its sibling at
-/// index 0 by 0.2, so five touches clear it from 1.
+/// index 0 by 0.2, so five touches clear it from 1; the 0.01 margin covers the float remainder
+/// that five steps of 0.2 leave above zero.
 /// </summary>
 public class CottonCollision : MonoBehaviour 
 {
@@ -33,12 +34,12 @@ public class CottonCollision : MonoBehaviour
 			cut.color = cutColor;
 
 			// The collider is turned off at zero alpha, so a cleared spot can't count twice.
-			if(gelColor.a <= 0)
+			if(gelColor.a <= 0.01f)
 			{
 				collider.enabled = false;
 			}
 
-			if(gelColor.a <= 0)
+			if(gelColor.a <= 0.01f)
 			{
 				collisionNo++;
 				ToolBar.instance.FillBar(collisionNo);

@@ -85,6 +85,7 @@ public class G1_Manager : MonoBehaviour
 	/// </summary>
 	public void EnableTool()
 	{
+		int finishedTool = toolNo;
 		if(toolNo != tools.Length-1)
 		{
 			toolNo++;
@@ -102,12 +103,12 @@ public class G1_Manager : MonoBehaviour
 			Invoke("GameplayEnd",1);
 		}
 
-		// Every call after the first scores the previous tool: the bar resets, its star pops in
-		// and XP is added.
-		if(toolNo != 0)
+		// Every call after the first scores the tool that has just finished: the bar resets, its
+		// star pops in and XP is added.
+		if(finishedTool != 0)
 		{
 			ToolBar.instance.Invoke("ResetBar",0.8f);
-			iTween.ScaleTo(tools[toolNo-1].transform.parent.Find("star").gameObject,iTween.Hash ("scale", new Vector3(1.0f,1.0f,1.0f), "time", 0.5f,"islocal",true, "easetype", iTween.EaseType.easeOutBack,"delay",1));
+			iTween.ScaleTo(tools[finishedTool].transform.parent.Find("star").gameObject,iTween.Hash ("scale", new Vector3(1.0f,1.0f,1.0f), "time", 0.5f,"islocal",true, "easetype", iTween.EaseType.easeOutBack,"delay",1));
 			XP.instance.IncreaseXP();
 		}
 	}

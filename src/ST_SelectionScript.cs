@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty behaviour.
+/// Selection screen: the character buttons store the chosen ape.
 /// </summary>
 public class ST_SelectionScript : MonoBehaviour {
 
@@ -12,5 +12,9 @@ public class ST_SelectionScript : MonoBehaviour {
 
 	void Update () {
 	
+	}
+
+	public void SelectCharacter(int charNo){
+		MyConstants.CHAR_NO = charNo;
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// Cotton step for blood. Each touch lowers the alpha by 0.2, so five touches clear a spot with
-/// alpha 1.
+/// alpha 1; the 0.01 margin covers the float remainder that five steps of 0.2 leave above zero.
 /// </summary>
 public class TissueCollider : MonoBehaviour {
 	Image blood;
@@ -25,7 +25,7 @@ void OnTriggerEnter2D(Collider2D collider)
 			bloodColor.a-=0.2f;
 			blood.color = bloodColor;
 
-			if(bloodColor.a <= 0)
+			if(bloodColor.a <= 0.01f)
 			{
 				collider.enabled = false;
 				collider.transform.parent.Find("hint").GetComponent<Image>().enabled = false;
@@ -33,7 +33,7 @@ void OnTriggerEnter2D(Collider2D collider)
 
 			// Only the touch that reaches zero alpha counts, and disabling the collider stops any
 			// repeat.
-			if(bloodColor.a <= 0)
+			if(bloodColor.a <= 0.01f)
 			{
 				collisionNo++;
 				ToolBar.instance.FillBar(collisionNo);

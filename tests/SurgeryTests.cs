@@ -1,0 +1,140 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The heart surgery with each ape's repair popup, and the rules its steps rest on.</summary>
+public class SurgeryTests : GameTest
+{
+	/// <summary>Chest closed, time stopped, well done, and its button back to the selection screen.</summary>
+	void AssertSurgeryEnds()
+	{
+		HS_JhilriAnimation organs = Program.Find<HS_Jhilri>().transform.GetChild(0).GetChild(0).GetComponent<HS_JhilriAnimation>();
+		Assert.False(HS_PopupManager.instance.popup.activeSelf);
+		Assert.Equal(new Vector3(-180, 50, 0), organs.lung_left.transform.localPosition);
+		Assert.Equal(new Vector3(120, 50, 0), organs.jhilri_right.transform.localPosition);
+		Assert.Equal(0.5f, Program.Find<HS_StrecherCollision>().transform.localScale.x, 3);
+		Assert.False(TopBar.instance.runTimer);
+		Assert.Equal(1, Count("Ad requested: success"));
+		Assert.StartsWith("WELL DONE!", Superhero_Popup.instance.popupText.text);
+		Program.Next();
+		Assert.Equal("SelectionScreen", Program.Scene);
+	}
+
+	[Fact]
+	public void Ape1AngioplastyWidensMeshAndBalloonOnEachPumpTapThenTheSurgeryEnds()
+	{
+		Start("HeartSurgery_Ape1", 1);
+		Program.Surgery(1);
+		for (int tap = 1; tap <= 4; tap++)
+			Assert.Contains($"Pump tap {tap}: mesh width {0.39 + 0.1 * tap:0.00}, balloon width {0.29 + 0.1 * tap:0.00}", Printed);
+		ANG_rod rod = HS_PopupManager.instance.popup.transform.Find("RodCollider").GetChild(0).GetComponent<ANG_rod>();
+		Assert.False(rod.pumpCover.GetComponent<Button>().interactable);
+		Assert.Equal(0.39f, rod.jaali.transform.localScale.x, 3);
+		AssertSurgeryEnds();
+	}
+
+	[Fact]
+	public void Ape2ValveIsReplacedAndStitchedThenTheSurgeryEnds()
+	{
+		Start("HeartSurgery_Ape2", 2);
+		Program.Surgery(2);
+		Transform popup = HS_PopupManager.instance.popup.transform;
+		Assert.False(popup.Find("damagedValve").GetComponent<Image>().enabled);
+		Assert.Equal("bottomNewPipe", popup.Find("emptyValve").GetChild(0).name);
+		for (int stitch = 1; stitch <= 5; stitch++)
+			Assert.True(popup.Find("stitch" + stitch).GetComponent<Image>().enabled);
+		AssertSurgeryEnds();
+	}
+
+	[Fact]
+	public void Ape3BypassDropsOnBothSpotsThenTheSurgeryEnds()
+	{
+		Start("HeartSurgery_Ape3", 3);
+		Program.Surgery(3);
+		Transform artery = HS_PopupManager.instance.popup.transform.Find("ArteryPopup0");
+		Assert.Equal(1000, artery.localPosition.y);
+		for (int spot = 0; spot < 2; spot++)
+			Assert.Equal(0, artery.GetChild(spot).GetComponent<Image>().canvasRenderer.GetAlpha());
+		AssertSurgeryEnds();
+	}
+
+	[Fact]
+	public void TheCutGoesOnlyDownward()
+	{
+		Start("HeartSurgery_Ape1");
+		HS_Knife knife = Program.Find<HS_Knife>();
+		Program.Until(() => knife.tag == "MoveToolTag");
+		Program.DragTo(knife, Program.At("KnifeCollider"));
+		Vector3 point = Input.mousePosition;
+		for (int step = 0; step < 20; step++)
+		{
+			point.y += 2;
+			Input.mousePosition = point;
+			knife.KnifeDrag();
+		}
+		Assert.Equal(0, knife.blood_image.fillAmount);
+		for (int step = 0; step < 20; step++)
+		{
+			point.y -= 2;
+			Input.mousePosition = point;
+			knife.KnifeDrag();
+		}
+		Assert.Equal(20 * .0065f, knife.blood_image.fillAmount, 3);
+	}
+
+	[Fact]
+	public void ATurnMovesOnOnlyWithBothSidesInEitherOrderAndAMissDoesNothing()
+	{
+		Start("HeartSurgery_Ape1");
+		HS_Jhilri jhilri = Program.Find<HS_Jhilri>();
+		HS_JhilriAnimation organs = jhilri.transform.GetChild(0).GetChild(0).GetComponent<HS_JhilriAnimation>();
+		Program.Find<HS_Tools>().EnableTool(3);
+		Program.Until(() => jhilri.tag == "MoveToolTag");
+		Program.DragTo(jhilri, new Vector3(0, 400, 0));
+		jhilri.EndDrag();
+		Program.Wait(.5f);
+		Assert.Equal("JhilriSlot", jhilri.transform.parent.name);
+		Assert.Equal(Vector3.zero, jhilri.transform.localPosition);
+
+		Program.Turn(jhilri, "JhilriCollider", "_right");
+		Program.Wait(1.5f);
+		Assert.Equal(0, jhilri.turn);
+		Assert.False(organs.lung_coll.activeSelf);
+		Program.Turn(jhilri, "JhilriCollider", "_left");
+		Assert.Equal(1, jhilri.turn);
+		Assert.True(organs.lung_coll.activeSelf);
+	}
+
+	[Fact]
+	public void ValveClipAndScissorsNeedBothDropsAndTheNeedleFiveStitches()
+	{
+		Start("HeartSurgery_Ape2", 2);
+		HS_PopupManager.instance.OpenPopup();
+		Engine.Frame();
+		GameObject[] tools = Program.Find<VALVE_Tools>().tools;
+		void Use(int no, string target)
+		{
+			Program.Until(() => tools[no].tag == "Move");
+			Program.Wait(.6f);
+			Program.Drop(tools[no].transform, target);
+		}
+		Program.Until(() => tools[0].tag == "Move");
+		Program.Find<VALVE_Tools>().EnableTool(1);
+		Use(1, "damagedValve");
+		Program.Wait(3);
+		Assert.Equal("Untagged", tools[2].tag);
+		Use(1, "damagedValve");
+		Use(2, "damagedValve");
+		Program.Wait(4);
+		Assert.Equal("Untagged", tools[3].tag);
+		Use(2, "damagedValve");
+		Program.Until(() => tools[3].tag == "Move");
+
+		Program.Find<VALVE_Tools>().EnableTool(5);
+		for (int stitch = 1; stitch <= 4; stitch++) Use(5, "stitch" + stitch);
+		Program.Wait(3);
+		Assert.Equal("Untagged", tools[6].tag);
+		Use(5, "stitch5");
+		Program.Until(() => tools[6].tag == "Move");
+	}
+}
