@@ -106,6 +106,40 @@ public class SurgeryTests : GameTest
 	}
 
 	[Fact]
+	public void ARodOrDropperDroppedAwayGoesBackToItsSlotWithNothingCounted()
+	{
+		// Beside the trays, so that the way back crosses no target.
+		Vector3 away = new Vector3(400, -300, 0);
+		Start("HeartSurgery_Ape1", 1);
+		HS_PopupManager.instance.OpenPopup();
+		Engine.Frame();
+		ANG_rod rod = Program.Find<ANG_rod>();
+		Program.DragTo(rod, away);
+		rod.EndDrag();
+		Program.Wait(3);
+		Assert.Equal("RodTray", rod.transform.parent.name);
+		Assert.Equal(Vector3.zero, rod.transform.localPosition);
+		Assert.Equal(Vector3.zero, rod.rodPopup.transform.localScale);
+
+		Start("HeartSurgery_Ape3", 3);
+		HS_PopupManager.instance.OpenPopup();
+		Engine.Frame();
+		HB_Artery artery = Program.Find<HB_Artery>();
+		HB_Dropper dropper = Program.Find<HB_Dropper>();
+		artery.TapArtery(0);
+		Program.Until(() => dropper.tag == "MoveToolTag");
+		Program.Wait(1);
+		Program.DragTo(dropper, away);
+		dropper.EndDrag();
+		dropper.DropperPress();
+		Program.Wait(1);
+		Assert.Equal("DropperSlot", dropper.transform.parent.name);
+		Assert.Equal(Vector3.zero, dropper.transform.localPosition);
+		Assert.True(artery.popups[0].transform.GetChild(0).GetComponent<BoxCollider2D>().enabled);
+		Assert.Equal(1, artery.popups[0].transform.GetChild(0).GetComponent<Image>().canvasRenderer.GetAlpha());
+	}
+
+	[Fact]
 	public void ValveClipAndScissorsNeedBothDropsAndTheNeedleFiveStitches()
 	{
 		Start("HeartSurgery_Ape2", 2);
