@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -57,9 +58,16 @@ public static class Program
 		}
 	}
 
+	/// <summary>The triggers with that name in the scene.</summary>
+	public static IEnumerable<BoxCollider2D> Targets(string name) =>
+		UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.name == name);
+
 	/// <summary>The world position of the enabled trigger with that name.</summary>
-	public static Vector3 At(string target) =>
-		UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().First(c => c.name == target && c.enabled).transform.position;
+	public static Vector3 At(string target) => Targets(target).First(c => c.enabled).transform.position;
+
+	/// <summary>The membrane tool's tap handler, on the child of its dragging image.</summary>
+	public static HS_JhilriAnimation Click(HS_Jhilri jhilri) =>
+		jhilri.transform.GetChild(0).GetChild(0).GetComponent<HS_JhilriAnimation>();
 
 	/// <summary>Begins a drag on the tool and moves it to the point for a frame, as the event system would.</summary>
 	public static void DragTo(Component tool, Vector3 point, string begin = "BeginDrag")
@@ -203,7 +211,7 @@ public static class Program
 	/// <summary>Rubs the tool over each target, touch after touch, until the target is done.</summary>
 	public static void Rub(GameObject tool, string target)
 	{
-		foreach (BoxCollider2D spot in UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.name == target))
+		foreach (BoxCollider2D spot in Targets(target))
 		{
 			DragTo(tool.transform, Away, "BeingDrag");
 			int touches = 0;
@@ -224,7 +232,7 @@ public static class Program
 
 	static void Inject(GameObject tool)
 	{
-		foreach (BoxCollider2D site in UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.name == "InjectionCollider"))
+		foreach (BoxCollider2D site in Targets("InjectionCollider"))
 		{
 			DragTo(tool.transform, site.transform.position, "BeingDrag");
 			tool.SendMessage("EndDrag");
@@ -284,7 +292,7 @@ public static class Program
 	/// <summary>The membrane tool docked on the left and then the right target, and tapped there each time.</summary>
 	public static void Turn(HS_Jhilri jhilri, string targets, params string[] sides)
 	{
-		HS_JhilriAnimation click = jhilri.transform.GetChild(0).GetChild(0).GetComponent<HS_JhilriAnimation>();
+		HS_JhilriAnimation click = Click(jhilri);
 		foreach (string side in sides.Length > 0 ? sides : new[] { "_left", "_right" })
 		{
 			Until(() => jhilri.tag == "MoveToolTag");

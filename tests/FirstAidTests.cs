@@ -44,7 +44,7 @@ public class FirstAidTests : GameTest
 		Assert.Equal(0, cotton.GetComponent<CottonCollision>().collisionNo);
 		Assert.Equal(0, ToolBar.instance.bar.fillAmount);
 
-		BoxCollider2D spot = Object.FindObjectsOfType<BoxCollider2D>().First(c => c.name == "gel");
+		BoxCollider2D spot = Program.Targets("gel").First();
 		Program.DragTo(cotton.transform, away, "BeingDrag");
 		for (int touch = 0; touch < 5; touch++)
 		{

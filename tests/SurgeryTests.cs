@@ -8,7 +8,7 @@ public class SurgeryTests : GameTest
 	/// <summary>Chest closed, time stopped, well done, and its button back to the selection screen.</summary>
 	void AssertSurgeryEnds()
 	{
-		HS_JhilriAnimation organs = Program.Find<HS_Jhilri>().transform.GetChild(0).GetChild(0).GetComponent<HS_JhilriAnimation>();
+		HS_JhilriAnimation organs = Program.Click(Program.Find<HS_Jhilri>());
 		Assert.False(HS_PopupManager.instance.popup.activeSelf);
 		Assert.Equal(new Vector3(-180, 50, 0), organs.lung_left.transform.localPosition);
 		Assert.Equal(new Vector3(120, 50, 0), organs.jhilri_right.transform.localPosition);
@@ -87,7 +87,7 @@ public class SurgeryTests : GameTest
 	{
 		Start("HeartSurgery_Ape1");
 		HS_Jhilri jhilri = Program.Find<HS_Jhilri>();
-		HS_JhilriAnimation organs = jhilri.transform.GetChild(0).GetChild(0).GetComponent<HS_JhilriAnimation>();
+		HS_JhilriAnimation organs = Program.Click(jhilri);
 		Program.Find<HS_Tools>().EnableTool(3);
 		Program.Until(() => jhilri.tag == "MoveToolTag");
 		Program.DragTo(jhilri, new Vector3(0, 400, 0));
