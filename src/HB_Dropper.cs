@@ -114,7 +114,7 @@ public class HB_Dropper : MonoBehaviour
         drop.transform.localScale = Vector3.zero;
         drop.transform.localPosition = new Vector3(15,-90,0);
 
-        drop.GetComponent<Image>().CrossFadeAlpha(0, 1, false);
+        drop.GetComponent<Image>().CrossFadeAlpha(1, 0, false);
 
         // After the second target the tool is returned and the popup closes; otherwise dragging is
         // allowed again.

@@ -70,10 +70,15 @@ public class PauseQuit : MonoBehaviour {
 	public void Resume()
 	{
 		SoundController._SC.SimpleButtonTapSound();
-		bg.SetActive(false);
 		isPauseEnabled = false;
 		pausePopup.SetActive(false);
-		Time.timeScale = 1;
+
+		// When the quit popup is still open on top, the backdrop and frozen time stay as they are.
+		if(!isQuit)
+		{
+			bg.SetActive(false);
+			Time.timeScale = 1;
+		}
 	}
 
 	public void Home()

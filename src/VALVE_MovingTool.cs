@@ -20,7 +20,9 @@ public class VALVE_MovingTool : MonoBehaviour
         if (this.gameObject.tag != "Untagged")
         {
             moving_tool.GetComponent<UnityEngine.UI.Image>().enabled = true;
-            DestroyImmediate(GetComponent<iTween>());
+            // Stops the child's return tween and its pending hide, so neither fights a new drag.
+            DestroyImmediate(moving_tool.GetComponent<iTween>());
+            CancelInvoke();
 
             // Moving the grandparent last in its sibling order draws the dragged tool above the
             // other UI.

@@ -63,9 +63,9 @@ public class VALVE_Tools : MonoBehaviour {
 	}
 
 	public void PlayFinishParticles (GameObject collider) {
-		// Reparenting first means the local position is applied in the collider's space.
+		// Reparenting first means a zero local position puts the particles on the collider.
 		FinishParticles.transform.parent = collider.transform;
-		FinishParticles.transform.localPosition = collider.transform.localPosition;
+		FinishParticles.transform.localPosition = Vector3.zero;
 
 		FinishParticles.Play();
 	}

@@ -55,6 +55,9 @@ public class SurgeryTests : GameTest
 		Assert.Equal(1000, artery.localPosition.y);
 		for (int spot = 0; spot < 2; spot++)
 			Assert.Equal(0, artery.GetChild(spot).GetComponent<Image>().canvasRenderer.GetAlpha());
+		// After each drop the drop is shown again, so the next press lets a drop be seen.
+		Transform drop = HS_PopupManager.instance.popup.transform.Find("SideTools").Find("DropperSlot").GetChild(0).GetChild(0).GetChild(1);
+		Assert.Equal(1, drop.GetComponent<Image>().canvasRenderer.GetAlpha());
 		AssertSurgeryEnds();
 	}
 
