@@ -160,8 +160,8 @@ public class ANG_rod : MonoBehaviour
 
 	public void CompressGandagi()
 	{
-		iTween.ScaleTo(baloon.gameObject,iTween.Hash ("scale", new Vector3(0.29f,1,1), "time", 1.0f,"islocal",true, "easetype", iTween.EaseType.linear));
-		iTween.ScaleTo(jaali.gameObject,iTween.Hash ("scale", new Vector3(0.39f,1,1), "time", 1.0f,"islocal",true, "easetype", iTween.EaseType.linear));
+		iTween.ScaleTo(baloon,iTween.Hash ("scale", new Vector3(0.29f,1,1), "time", 1.0f,"islocal",true, "easetype", iTween.EaseType.linear));
+		iTween.ScaleTo(jaali,iTween.Hash ("scale", new Vector3(0.39f,1,1), "time", 1.0f,"islocal",true, "easetype", iTween.EaseType.linear));
 		pumpObj.transform.localScale = Vector3.zero;
 		iTween.MoveTo(rod,iTween.Hash ("position", new Vector3(845f,-361f,0f), "time", 0.5f,"islocal",true, "easetype", iTween.EaseType.linear,"delay",1.2f));
 		// The rod move has a 1.2 s delay and lasts 0.5 s, ending at 1.7 s. CloseAngina is called

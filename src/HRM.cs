@@ -25,7 +25,6 @@ public class HRM : MonoBehaviour
     public void ChangeHRM()
     {
         // The int overload excludes the upper bound, so values run from hrmValue-5 to hrmValue+4.
-        int gen_rand = Random.Range(hrm_min, hrm_max);
-        hrmText.text =gen_rand.ToString();
+        hrmText.text = Random.Range(hrm_min, hrm_max).ToString();
     }
 }

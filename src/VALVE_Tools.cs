@@ -38,7 +38,7 @@ public class VALVE_Tools : MonoBehaviour {
 	/// </summary>
 	public void EnableTool(int tool_no) {
 		tools[tool_no].transform.SetAsLastSibling();
-		tool = tools[tool_no].gameObject;
+		tool = tools[tool_no];
 		tool.tag = "Move";
 		
 		StartCoroutine (Enable (tool_no));
@@ -75,7 +75,7 @@ public class VALVE_Tools : MonoBehaviour {
 		print ("ToolScale" + tool_scale);
 		iTween.ScaleTo(tool, iTween.Hash("scale", new Vector3(tool_scale.x + .15f, tool_scale.y + .15f, tool_scale.z + .2f), "time", .15f, "islocal", true, "easetype", iTween.EaseType.linear));	
 		yield return new WaitForSeconds(.15f);
-		iTween.ScaleTo(tool, iTween.Hash("scale", new Vector3(tool_scale.x, tool_scale.y, tool_scale.z), "time", .15f, "islocal", true, "easetype", iTween.EaseType.linear));		
+		iTween.ScaleTo(tool, iTween.Hash("scale", tool_scale, "time", .15f, "islocal", true, "easetype", iTween.EaseType.linear));		
 	}
 
 	public void ShowHint (int i) {
