@@ -108,7 +108,7 @@ public class G1_Manager : MonoBehaviour
 		if(finishedTool != 0)
 		{
 			ToolBar.instance.Invoke("ResetBar",0.8f);
-			iTween.ScaleTo(tools[finishedTool].transform.parent.Find("star").gameObject,iTween.Hash ("scale", new Vector3(1.0f,1.0f,1.0f), "time", 0.5f,"islocal",true, "easetype", iTween.EaseType.easeOutBack,"delay",1));
+			iTween.ScaleTo(tools[finishedTool].transform.parent.Find("star").gameObject,iTween.Hash ("scale", Vector3.one, "time", 0.5f,"islocal",true, "easetype", iTween.EaseType.easeOutBack,"delay",1));
 			XP.instance.IncreaseXP();
 		}
 	}

@@ -106,7 +106,7 @@ public class HB_Dropper : MonoBehaviour
 
         // Back under the tray so the zero local position is its resting slot.
         gameObject.transform.parent = bottom_tray.transform;
-        iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(0, 0, 0), "time", 0.25f, "islocal", true));
+        iTween.MoveTo(gameObject, iTween.Hash("position", Vector3.zero, "time", 0.25f, "islocal", true));
 
         Invoke("ChangeImages", 0.25f);
 

@@ -80,7 +80,7 @@ public class HS_Jhilri : MonoBehaviour {
 			collider.transform.GetChild (0).GetComponent<Image> ().enabled = false;
 			// Scale is set after the tween starts; the tween only moves position, so the two do
 			// not interfere.
-			gameObject.transform.localScale = new Vector3 (1, 1, 1);
+			gameObject.transform.localScale = Vector3.one;
 
             _manager.StartCoroutine("Pop", gameObject);
             _sc.PlayCollisionSound ();
@@ -131,7 +131,7 @@ public class HS_Jhilri : MonoBehaviour {
 			moving_tool.GetComponent<Image> ().enabled = false;
 			moving_tool.transform.GetChild (0).tag = "MoveToolTag";
 			collider.transform.GetChild (0).GetComponent<Image> ().enabled = false;
-			gameObject.transform.localScale = new Vector3 (1, 1, 1);
+			gameObject.transform.localScale = Vector3.one;
 
             _manager.StartCoroutine("Pop", gameObject);
             _sc.PlayCollisionSound ();
@@ -166,7 +166,7 @@ public class HS_Jhilri : MonoBehaviour {
             moving_tool.GetComponent<Image> ().enabled = false;
             moving_tool.transform.GetChild (0).tag = "MoveToolTag";
             collider.transform.GetChild (0).GetComponent<Image> ().enabled = false;
-            gameObject.transform.localScale = new Vector3 (1, 1, 1);
+            gameObject.transform.localScale = Vector3.one;
 
             _manager.StartCoroutine("Pop", gameObject);
             _sc.PlayCollisionSound ();
@@ -200,7 +200,7 @@ public class HS_Jhilri : MonoBehaviour {
             moving_tool.GetComponent<Image> ().enabled = false;
             moving_tool.transform.GetChild (0).tag = "MoveToolTag";
             collider.transform.GetChild (0).GetComponent<Image> ().enabled = false;
-            gameObject.transform.localScale = new Vector3 (1, 1, 1);
+            gameObject.transform.localScale = Vector3.one;
 
             _manager.StartCoroutine("Pop", gameObject);
             _sc.PlayCollisionSound ();

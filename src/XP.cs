@@ -34,6 +34,6 @@ public class XP : MonoBehaviour {
 		iTween.ScaleTo(XPtext.gameObject, iTween.Hash("scale", new Vector3(2, 2, 2), "time", .15f, "islocal", true, "easetype", iTween.EaseType.linear));	
 		// Scales up over 0.15 s, holds until 0.2 s, then scales back over 0.15 s.
 		yield return new WaitForSeconds(.2f);
-		iTween.ScaleTo(XPtext.gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", .15f, "islocal", true, "easetype", iTween.EaseType.linear));	
+		iTween.ScaleTo(XPtext.gameObject, iTween.Hash("scale", Vector3.one, "time", .15f, "islocal", true, "easetype", iTween.EaseType.linear));	
 	}
 }
