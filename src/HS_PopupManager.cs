@@ -40,10 +40,9 @@ public class HS_PopupManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Started by name from VALVE_Tools.ChangeScene.
+	/// Started by name from VALVE_Tools.ChangeScene; closes as the bypass popup does.
 	/// </summary>
 	IEnumerator CloseHeartAorta () {
-		yield return new WaitForSeconds(.5f);
-		CloseAngina();
+		return CloseHeartRepair();
 	}
 }
