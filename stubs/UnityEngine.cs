@@ -368,8 +368,7 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<MonoBehaviour> Live() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
+		static IEnumerable<MonoBehaviour> Live() => Object.FindObjectsOfType<MonoBehaviour>();
 
 		/// <summary>Pairs of enabled box colliders on active objects that begin to overlap get OnTriggerEnter2D on both sides.</summary>
 		static void Contacts()
