@@ -12,7 +12,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-	static readonly Vector3 Away = new Vector3(0, 400, 0);
+	/// <summary>A point clear of every target.</summary>
+	public static readonly Vector3 Away = new Vector3(0, 400, 0);
 
 	public static int Main(string[] args)
 	{
@@ -131,6 +132,13 @@ public static class Program
 
 	static bool Music() => SoundController._SC.bgMusic.isPlaying || SoundController._SC.mainMenuMusic.isPlaying;
 
+	/// <summary>Escape held down for one frame.</summary>
+	public static void Escape()
+	{
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+	}
+
 	/// <summary>Pause, music off and on, resume, then Escape answered No, or Yes when quit.</summary>
 	public static bool PauseMenu(bool quit)
 	{
@@ -146,8 +154,7 @@ public static class Program
 		menu.Resume();
 		Wait(2);
 		Say($"Resumed: the timer stands at {TopBar.instance.timer}");
-		Engine.PressKey(KeyCode.Escape);
-		Engine.Frame();
+		Escape();
 		Say($"Escape: quit dialog shown {menu.quitPopup.activeSelf}, time scale {Time.timeScale}");
 		if (quit)
 		{

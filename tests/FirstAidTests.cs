@@ -26,8 +26,7 @@ public class FirstAidTests : GameTest
 		Start("G1");
 		G1_Manager manager = G1_Manager.instance;
 		GameObject cotton = manager.tools[1], gel = manager.tools[2];
-		Vector3 away = new Vector3(0, 400, 0);
-		Program.DragTo(cotton.transform, away, "BeingDrag");
+		Program.DragTo(cotton.transform, Program.Away, "BeingDrag");
 		Assert.Equal(Vector3.zero, cotton.transform.localPosition);
 		manager.TapToolBox();
 		Program.Wait(1);
@@ -37,7 +36,7 @@ public class FirstAidTests : GameTest
 		Assert.False(gel.transform.GetChild(0).gameObject.activeSelf);
 		Assert.Equal(0, gel.GetComponent<GellCollision>().currentCollision);
 
-		Program.DragTo(cotton.transform, away, "BeingDrag");
+		Program.DragTo(cotton.transform, Program.Away, "BeingDrag");
 		cotton.SendMessage("EndDrag");
 		Program.Wait(1.5f);
 		Assert.Equal(Vector3.zero, cotton.transform.localPosition);
@@ -45,11 +44,11 @@ public class FirstAidTests : GameTest
 		Assert.Equal(0, ToolBar.instance.bar.fillAmount);
 
 		BoxCollider2D spot = Program.Targets("gel").First();
-		Program.DragTo(cotton.transform, away, "BeingDrag");
+		Program.DragTo(cotton.transform, Program.Away, "BeingDrag");
 		for (int touch = 0; touch < 5; touch++)
 		{
 			Program.DragTo(cotton.transform, spot.transform.position, "Drag");
-			Program.DragTo(cotton.transform, away, "Drag");
+			Program.DragTo(cotton.transform, Program.Away, "Drag");
 		}
 		cotton.SendMessage("EndDrag");
 		Program.Wait(3.2f);

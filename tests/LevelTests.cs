@@ -42,19 +42,13 @@ public class LevelTests : GameTest
 		Assert.Equal("music_on", menu.musicBtnImage.sprite.name);
 	}
 
-	static void Escape()
-	{
-		Engine.PressKey(KeyCode.Escape);
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void EscapeOpensTheQuitDialogOnceNoLeavesAPauseUnderItAndYesQuits()
 	{
 		Start("G1");
 		PauseQuit menu = Program.Find<PauseQuit>();
-		Escape();
-		Escape();
+		Program.Escape();
+		Program.Escape();
 		Assert.True(menu.quitPopup.activeSelf);
 		Assert.Equal(1, Count("Ad requested: exit"));
 		Assert.Equal(0, Time.timeScale);
@@ -63,13 +57,13 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 
 		menu.Pause();
-		Escape();
+		Program.Escape();
 		menu.QuitNo();
 		Assert.False(menu.quitPopup.activeSelf);
 		Assert.True(menu.bg.activeSelf && menu.pausePopup.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 
-		Escape();
+		Program.Escape();
 		menu.QuitYes();
 		Assert.Contains("Application.Quit", Printed);
 	}

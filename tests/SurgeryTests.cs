@@ -93,7 +93,7 @@ public class SurgeryTests : GameTest
 		HS_JhilriAnimation organs = Program.Click(jhilri);
 		Program.Find<HS_Tools>().EnableTool(3);
 		Program.Until(() => jhilri.tag == "MoveToolTag");
-		Program.DragTo(jhilri, new Vector3(0, 400, 0));
+		Program.DragTo(jhilri, Program.Away);
 		jhilri.EndDrag();
 		Program.Wait(.5f);
 		Assert.Equal("JhilriSlot", jhilri.transform.parent.name);
