@@ -68,10 +68,10 @@ public class VALVE_Dropper : MonoBehaviour
         yield return new WaitForSeconds(0.8f);
         image.transform.GetChild(0).GetComponent<Image>().enabled = false;
         iTween.RotateTo(this.gameObject, iTween.Hash("z", 0, "time", 0.2f, "islocal", true, "easetype", iTween.EaseType.linear));
-        StartCoroutine(DropprMoveBack());
+        StartCoroutine(DropperMoveBack());
     }
 
-    IEnumerator DropprMoveBack()
+    IEnumerator DropperMoveBack()
     {
         _sc.particlesEffect();
         yield return new WaitForSeconds(0.5f);
