@@ -394,7 +394,7 @@ namespace UnityEngine
 		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat) =>
 			invocations.Add(new Invocation { owner = owner, method = method, due = now + delay, repeat = repeat });
 
-		internal static void CancelInvoke(MonoBehaviour owner)
+		internal static void CancelInvoke(Component owner)
 		{
 			foreach (Invocation invocation in invocations.Where(i => i.owner == owner).ToList())
 			{
@@ -405,7 +405,7 @@ namespace UnityEngine
 
 		internal static void Forget(Component component)
 		{
-			invocations.RemoveAll(i => i.owner == component);
+			CancelInvoke(component);
 			routines.RemoveAll(r => r.owner == component);
 		}
 
