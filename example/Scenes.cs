@@ -32,22 +32,17 @@ public static class Scenes
 		return obj;
 	}
 
-	static T Add<T>(GameObject obj) where T : Component, new()
-	{
-		return obj.AddComponent<T>();
-	}
-
 	static GameObject Img(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true, bool shown = true)
 	{
 		GameObject obj = Obj(name, parent, x, y, active);
-		Add<Image>(obj).enabled = shown;
+		obj.AddComponent<Image>().enabled = shown;
 		return obj;
 	}
 
 	/// <summary>A square trigger.</summary>
 	static GameObject Box(GameObject obj, float size, bool enabled = true)
 	{
-		BoxCollider2D box = Add<BoxCollider2D>(obj);
+		BoxCollider2D box = obj.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(size, size);
 		box.enabled = enabled;
 		return obj;
@@ -65,7 +60,7 @@ public static class Scenes
 	/// <summary>The idle pulse that the tool managers start and a drag stops.</summary>
 	static GameObject Pulsing(GameObject obj)
 	{
-		TweenScale pulse = Add<TweenScale>(obj);
+		TweenScale pulse = obj.AddComponent<TweenScale>();
 		pulse.to = new Vector3(1.1f, 1.1f, 1);
 		pulse.duration = .3f;
 		pulse.enabled = false;
@@ -75,7 +70,7 @@ public static class Scenes
 	/// <summary>A slide that a script starts by enabling it.</summary>
 	static GameObject Slide(GameObject obj, Vector3 to)
 	{
-		TweenPosition slide = Add<TweenPosition>(obj);
+		TweenPosition slide = obj.AddComponent<TweenPosition>();
 		slide.from = obj.transform.localPosition;
 		slide.to = to;
 		slide.duration = .5f;
@@ -85,7 +80,7 @@ public static class Scenes
 
 	static AudioSource Music(GameObject obj, string clip)
 	{
-		AudioSource source = Add<AudioSource>(obj);
+		AudioSource source = obj.AddComponent<AudioSource>();
 		source.clip = new AudioClip { name = clip };
 		return source;
 	}
@@ -94,37 +89,37 @@ public static class Scenes
 	static void Services()
 	{
 		GameObject obj = Obj("SoundController");
-		SoundController sound = Add<SoundController>(obj);
+		SoundController sound = obj.AddComponent<SoundController>();
 		sound.bgMusic = Music(obj, "MenuMusic");
 		sound.mainMenuMusic = Music(obj, "LevelMusic");
-		sound.effects = Add<AudioSource>(obj);
+		sound.effects = obj.AddComponent<AudioSource>();
 		foreach (FieldInfo field in typeof(SoundController).GetFields())
 			if (field.FieldType == typeof(AudioClip)) field.SetValue(sound, new AudioClip { name = field.Name });
-		Add<AdsController>(Obj("AdsController"));
-		Add<Fade>(Img("Fade"));
+		Obj("AdsController").AddComponent<AdsController>();
+		Img("Fade").AddComponent<Fade>();
 	}
 
 	static void Loader(GameObject obj)
 	{
-		Add<ST_LoadScene>(obj).LoadingScreen = Obj("LoadingScreen", obj, active: false);
+		obj.AddComponent<ST_LoadScene>().LoadingScreen = Obj("LoadingScreen", obj, active: false);
 	}
 
 	static void MainMenu()
 	{
 		Services();
 		GameObject menu = Obj("MainMenu");
-		ST_MainMenuAnimation animation = Add<ST_MainMenuAnimation>(menu);
+		ST_MainMenuAnimation animation = menu.AddComponent<ST_MainMenuAnimation>();
 		animation.playButton = Obj("PlayButton", menu, 0, -700);
 		animation.rateButton = Obj("RateButton", menu, -700, -300);
 		animation.moreButton = Obj("MoreButton", menu, 700, -300);
 		animation.playButtonStopPossiton = new Vector3(0, -150, 0);
 		animation.rateButtonStopPosition = new Vector3(-300, -300, 0);
 		animation.moreButtonStopPosition = new Vector3(300, -300, 0);
-		Add<ST_PlayButtonAnimation>(animation.playButton);
-		ST_GirlAnimation girl = Add<ST_GirlAnimation>(Obj("Girl", menu, -400, -200));
+		animation.playButton.AddComponent<ST_PlayButtonAnimation>();
+		ST_GirlAnimation girl = Obj("Girl", menu, -400, -200).AddComponent<ST_GirlAnimation>();
 		girl.girlEndingPosition = new Vector3(400, -200, 0);
 		girl.timeToAnimate = 3;
-		Add<ST_MainMenuManager>(menu);
+		menu.AddComponent<ST_MainMenuManager>();
 		Loader(menu);
 	}
 
@@ -132,7 +127,7 @@ public static class Scenes
 	{
 		Services();
 		GameObject selection = Obj("SelectionScreen");
-		Add<ST_SelectionScript>(selection);
+		selection.AddComponent<ST_SelectionScript>();
 		Loader(selection);
 	}
 
@@ -140,14 +135,14 @@ public static class Scenes
 	static void Level(int totalTime)
 	{
 		Services();
-		TopBar top = Add<TopBar>(Obj("TopBar"));
+		TopBar top = Obj("TopBar").AddComponent<TopBar>();
 		top.totalTime = totalTime;
-		top.timeBar = Add<Image>(Obj("TimeBar", top.gameObject));
+		top.timeBar = Obj("TimeBar", top.gameObject).AddComponent<Image>();
 		GameObject hrm = Obj("HRM");
-		Add<Text>(hrm);
-		Add<HRM>(hrm).hrmValue = 80;
+		hrm.AddComponent<Text>();
+		hrm.AddComponent<HRM>().hrmValue = 80;
 
-		PauseQuit pause = Add<PauseQuit>(Obj("PauseQuit"));
+		PauseQuit pause = Obj("PauseQuit").AddComponent<PauseQuit>();
 		pause.bg = Obj("PopupBackdrop", active: false);
 		pause.pausePopup = Obj("PausePopup", active: false);
 		pause.musicBtnImage = Img("MusicButton", pause.pausePopup).GetComponent<Image>();
@@ -155,9 +150,9 @@ public static class Scenes
 		pause.musicOffSprite = new Sprite { name = "music_off" };
 		pause.quitPopup = Obj("QuitPopup", active: false);
 
-		Superhero_Popup superhero = Add<Superhero_Popup>(Obj("Superhero_Popup"));
+		Superhero_Popup superhero = Obj("Superhero_Popup").AddComponent<Superhero_Popup>();
 		superhero.popup = Obj("SuperheroPopup", active: false);
-		superhero.popupText = Add<Text>(Obj("Text", superhero.popup));
+		superhero.popupText = Obj("Text", superhero.popup).AddComponent<Text>();
 	}
 
 	/// <summary>Two target sites in a row from (x, y), each built by make and given a "hint" image.</summary>
@@ -178,39 +173,39 @@ public static class Scenes
 	{
 		GameObject slot = Obj("Slot" + no, manager.transform.GetChild(0).gameObject, -450 + 150 * no, -400);
 		GameObject hint = Img("HintText", slot, 0, 100, active: false);
-		Tool_HintText text = Add<Tool_HintText>(hint);
-		text.txtString = Add<Text>(Obj("Text", hint));
+		Tool_HintText text = hint.AddComponent<Tool_HintText>();
+		text.txtString = Obj("Text", hint).AddComponent<Text>();
 		text.txtString.text = hintText;
-		Add<Animator>(hint).enabled = false;
+		hint.AddComponent<Animator>().enabled = false;
 
 		GameObject tool = Tool("Tool" + no, slot);
 		tool.GetComponent<BoxCollider2D>().enabled = false;
-		MoveTool move = Add<MoveTool>(tool);
+		MoveTool move = tool.AddComponent<MoveTool>();
 		move.beginRot = 30;
 		move.totalCollisions = 2;
 		move.hints = hints;
 		Obj("star", slot, 0, 60).transform.localScale = Vector3.zero;
 		manager.tools[no] = tool;
-		return Add<T>(tool);
+		return tool.AddComponent<T>();
 	}
 
 	static void FirstAid()
 	{
 		Level(90);
 		GameObject xp = Obj("XP");
-		Add<Text>(xp);
-		Add<XP>(xp);
-		ToolBar bar = Add<ToolBar>(Obj("ToolBar"));
-		bar.bar = Add<Image>(Obj("Bar", bar.gameObject));
+		xp.AddComponent<Text>();
+		xp.AddComponent<XP>();
+		ToolBar bar = Obj("ToolBar").AddComponent<ToolBar>();
+		bar.bar = Obj("Bar", bar.gameObject).AddComponent<Image>();
 		bar.bar.fillAmount = 0;
 		bar.arrow = Obj("Arrow", bar.gameObject, 0, 100);
-		bar.barAnim = Add<Animation>(bar.gameObject);
-		ScrollRect scroll = Add<ScrollRect>(Obj("Scroll"));
+		bar.barAnim = bar.gameObject.AddComponent<Animation>();
+		ScrollRect scroll = Obj("Scroll").AddComponent<ScrollRect>();
 
-		G1_Manager manager = Add<G1_Manager>(Obj("G1_Manager"));
+		G1_Manager manager = Obj("G1_Manager").AddComponent<G1_Manager>();
 		Obj("Tools", manager.gameObject, active: false);
 		manager.toolBox = Obj("ToolBox", manager.gameObject, 0, -300).transform;
-		manager.toolAnim = Add<Animation>(manager.toolBox.gameObject);
+		manager.toolAnim = manager.toolBox.gameObject.AddComponent<Animation>();
 		manager.tools = new GameObject[6];
 
 		Slot<CottonCollision>(manager, 1, "Wipe the wounds clean with the cotton", Sites(-300, 200, (site, i) =>
@@ -238,7 +233,7 @@ public static class Scenes
 		TweezerCollision tweezer = Slot<TweezerCollision>(manager, 5, "Pick out the glass and the nail", Sites(-300, -200, (site, i) =>
 			Box(Img(i == 0 ? "glass" : "nail", site), 80)));
 		GameObject tip = Box(tweezer.transform.GetChild(0).gameObject, 40, false);
-		MovingTweezerCollision moving = Add<MovingTweezerCollision>(tip);
+		MovingTweezerCollision moving = tip.AddComponent<MovingTweezerCollision>();
 		moving.tweezerObjects = (tweezer.objects = Obj("objects", tweezer.gameObject)).transform;
 		Img("glass", tweezer.objects, active: false);
 		Img("nail", tweezer.objects, active: false);
@@ -248,7 +243,7 @@ public static class Scenes
 		moving.totalCollisions = 2;
 
 		GameObject tray = Box(Obj("tray", Obj("TrayHolder", null, 300, -200), 500, 0), 100, false);
-		Add<HandTray>(tray);
+		tray.AddComponent<HandTray>();
 		Img("glass", tray, active: false);
 		Img("nail", tray, active: false);
 	}
@@ -265,12 +260,12 @@ public static class Scenes
 	static void HeartSurgery(GameObject repairPopup)
 	{
 		Level(240);
-		Add<HS_PopupManager>(Obj("HS_PopupManager")).popup = repairPopup;
-		HS_Tools tools = Add<HS_Tools>(Obj("HS_Tools"));
-		tools.FinishParticles = Add<ParticleSystem>(Obj("FinishParticles"));
+		Obj("HS_PopupManager").AddComponent<HS_PopupManager>().popup = repairPopup;
+		HS_Tools tools = Obj("HS_Tools").AddComponent<HS_Tools>();
+		tools.FinishParticles = Obj("FinishParticles").AddComponent<ParticleSystem>();
 		GameObject tray = Obj("BottomTray", null, 0, -400);
 
-		HS_Knife knife = Add<HS_Knife>(Pulsing(Tool("Knife", Obj("KnifeSlot", tray, -100, 0))));
+		HS_Knife knife = Pulsing(Tool("Knife", Obj("KnifeSlot", tray, -100, 0))).AddComponent<HS_Knife>();
 		knife.blood_image = Img("Blood", shown: false).GetComponent<Image>();
 		knife.blood_image.fillAmount = 0;
 		knife.cut_image = Img("Cut", shown: false).GetComponent<Image>();
@@ -278,11 +273,11 @@ public static class Scenes
 		knife.hint = Obj("KnifeHint", active: false);
 		Box(Obj("KnifeCollider", null, 0, 250), 80);
 
-		HS_Jhilri jhilri = Add<HS_Jhilri>(Pulsing(Tool("Jhilri", Obj("JhilriSlot", tray, 100, 0))));
+		HS_Jhilri jhilri = Pulsing(Tool("Jhilri", Obj("JhilriSlot", tray, 100, 0))).AddComponent<HS_Jhilri>();
 		jhilri.GetComponent<BoxCollider2D>().enabled = false;
 		foreach (FieldInfo hint in typeof(HS_Jhilri).GetFields())
 			if (hint.FieldType == typeof(GameObject)) hint.SetValue(jhilri, Obj(hint.Name, active: false));
-		HS_JhilriAnimation click = Add<HS_JhilriAnimation>(Obj("Click", jhilri.transform.GetChild(0).gameObject));
+		HS_JhilriAnimation click = Obj("Click", jhilri.transform.GetChild(0).gameObject).AddComponent<HS_JhilriAnimation>();
 		click.tray_jhilri = jhilri.gameObject;
 		GameObject chest = Obj("Chest");
 		click.jhilri_left = Obj("MembraneLeft", chest, -150, 100);
@@ -296,18 +291,18 @@ public static class Scenes
 
 		tools.tools = new[] { knife.gameObject, knife.gameObject, knife.gameObject, jhilri.gameObject, jhilri.gameObject,
 			jhilri.gameObject, jhilri.gameObject, jhilri.gameObject, jhilri.gameObject };
-		Add<HS_Handtray>(Obj("HandTray", Obj("HandTrayHolder", null, 0, -250), 600, 0));
-		Add<HS_StrecherCollision>(Obj("Strecher", chest));
+		Obj("HandTray", Obj("HandTrayHolder", null, 0, -250), 600, 0).AddComponent<HS_Handtray>();
+		Obj("Strecher", chest).AddComponent<HS_StrecherCollision>();
 	}
 
 	static GameObject Angioplasty()
 	{
 		GameObject popup = Obj("AngioplastyPopup", active: false);
-		ANG_rod rod = Add<ANG_rod>(Pulsing(Tool("ANG_rod", Obj("RodTray", popup, 0, -400), "MoveToolTag")));
+		ANG_rod rod = Pulsing(Tool("ANG_rod", Obj("RodTray", popup, 0, -400), "MoveToolTag")).AddComponent<ANG_rod>();
 		Box(Obj("RodCollider", popup, 0, 150), 80);
 		rod.rodPopup = Obj("RodPopup", popup);
 		rod.rodPopup.transform.localScale = Vector3.zero;
-		TweenScale grow = Add<TweenScale>(rod.rodPopup);
+		TweenScale grow = rod.rodPopup.AddComponent<TweenScale>();
 		grow.from = Vector3.zero;
 		grow.duration = .3f;
 		grow.enabled = false;
@@ -322,16 +317,16 @@ public static class Scenes
 		rod.pump = Img("Pump", rod.pumpObj);
 		for (int frame = 1; frame <= 4; frame++) Img("frame" + frame, rod.pump, active: false);
 		rod.pumpCover = Obj("PumpCover", rod.pumpObj);
-		Add<Button>(rod.pumpCover);
+		rod.pumpCover.AddComponent<Button>();
 		return popup;
 	}
 
 	static GameObject Valve()
 	{
 		GameObject popup = Obj("ValvePopup", active: false);
-		VALVE_Tools tools = Add<VALVE_Tools>(Obj("VALVE_Tools", popup));
-		tools.FinishParticles = Add<ParticleSystem>(Obj("FinishParticles", popup));
-		tools.ToolEnableParticle = Add<ParticleSystem>(Obj("ToolEnableParticle", popup));
+		VALVE_Tools tools = Obj("VALVE_Tools", popup).AddComponent<VALVE_Tools>();
+		tools.FinishParticles = Obj("FinishParticles", popup).AddComponent<ParticleSystem>();
+		tools.ToolEnableParticle = Obj("ToolEnableParticle", popup).AddComponent<ParticleSystem>();
 		tools.hints = new[] { Obj("ValveHint", popup, 0, 100, false) };
 		tools.leftTools = Obj("LeftTools", popup, -800, -300);
 		tools.rightTools = Obj("RightTools", popup, 800, -300);
@@ -343,34 +338,34 @@ public static class Scenes
 		GameObject sideTray = Slide(Box(Obj("sideTray", popup, 900, 100), 80), new Vector3(400, 100, 0));
 		Img("trayHint", sideTray);
 
-		VALVE_Spray spray = Add<VALVE_Spray>(Tool("bottomSpray", Obj("SprayTray", tools.leftTools)));
+		VALVE_Spray spray = Tool("bottomSpray", Obj("SprayTray", tools.leftTools)).AddComponent<VALVE_Spray>();
 		spray.movingSprayLoc = "Valve/spray";
-		Add<ParticleSystem>(Obj("SprayParticles", spray.transform.GetChild(0).gameObject));
+		Obj("SprayParticles", spray.transform.GetChild(0).gameObject).AddComponent<ParticleSystem>();
 
-		VALVE_Clip clip = Add<VALVE_Clip>(Tool("bottomClip", Obj("ClipTray", tools.leftTools, 0, 120)));
+		VALVE_Clip clip = Tool("bottomClip", Obj("ClipTray", tools.leftTools, 0, 120)).AddComponent<VALVE_Clip>();
 		clip.attachedClips = clips;
 
-		VALVE_Scissor scissor = Add<VALVE_Scissor>(Tool("bottomScissor", Obj("ScissorTray", tools.leftTools, 0, 240)));
+		VALVE_Scissor scissor = Tool("bottomScissor", Obj("ScissorTray", tools.leftTools, 0, 240)).AddComponent<VALVE_Scissor>();
 		foreach (string blade in new[] { "bladeTop", "bladeBottom" })
 		{
-			TweenRotation cut = Add<TweenRotation>(Obj(blade, scissor.transform.GetChild(0).gameObject));
+			TweenRotation cut = Obj(blade, scissor.transform.GetChild(0).gameObject).AddComponent<TweenRotation>();
 			cut.to = new Vector3(0, 0, 30);
 			cut.duration = .15f;
 			cut.enabled = false;
 		}
 
-		VALVE_Tweezer tweezer = Add<VALVE_Tweezer>(Tool("bottomTweezer", Obj("TweezerTray", tools.leftTools, 0, 360)));
+		VALVE_Tweezer tweezer = Tool("bottomTweezer", Obj("TweezerTray", tools.leftTools, 0, 360)).AddComponent<VALVE_Tweezer>();
 		tweezer.tweezerLoc = "Valve/old_valve";
 		tweezer.sideTray = sideTray;
 		tweezer.emptyValve = emptyValve;
 
-		VALVE_Patti pipe = Add<VALVE_Patti>(Tool("bottomNewPipe", Obj("PipeTray", tools.rightTools)));
+		VALVE_Patti pipe = Tool("bottomNewPipe", Obj("PipeTray", tools.rightTools)).AddComponent<VALVE_Patti>();
 		Box(pipe.transform.GetChild(0).gameObject, 40);
 		pipe.emptyValve = emptyValve;
 		pipe.attachedClips = clips;
 
-		VALVE_Stitch needle = Add<VALVE_Stitch>(Pulsing(Tool("needle", Obj("NeedleTray", tools.rightTools, 0, 120))));
-		TweenRotation sew = Add<TweenRotation>(needle.gameObject);
+		VALVE_Stitch needle = Pulsing(Tool("needle", Obj("NeedleTray", tools.rightTools, 0, 120))).AddComponent<VALVE_Stitch>();
+		TweenRotation sew = needle.gameObject.AddComponent<TweenRotation>();
 		sew.to = new Vector3(0, 0, 20);
 		sew.duration = .15f;
 		sew.enabled = false;
@@ -382,7 +377,7 @@ public static class Scenes
 		}
 
 		GameObject dropperTray = Pulsing(Img("DropperTray", tools.rightTools, 0, 240));
-		VALVE_Dropper dropper = Add<VALVE_Dropper>(Box(Img("dropper", dropperTray), 40));
+		VALVE_Dropper dropper = Box(Img("dropper", dropperTray), 40).AddComponent<VALVE_Dropper>();
 		dropper.dropperTrayImgLoc1 = "Valve/dropper_tray_empty";
 		dropper.dropperTrayImgLoc2 = "Valve/dropper_tray";
 		Slide(Img("drop", dropper.gameObject, shown: false), new Vector3(0, -60, 0));
@@ -395,7 +390,7 @@ public static class Scenes
 	static GameObject Bypass()
 	{
 		GameObject popup = Obj("BypassPopup", active: false);
-		HB_Artery artery = Add<HB_Artery>(Obj("Arteries", popup));
+		HB_Artery artery = Obj("Arteries", popup).AddComponent<HB_Artery>();
 		Obj("TapHint", artery.gameObject);
 		artery.popups = new GameObject[2];
 		artery.hints = new GameObject[2];
@@ -411,13 +406,13 @@ public static class Scenes
 			}
 		}
 
-		HB_Manager manager = Add<HB_Manager>(Obj("HB_Manager", popup));
-		manager.FinishParticles = Add<ParticleSystem>(Obj("FinishParticles", popup));
-		manager.ToolEnableParticle = Add<ParticleSystem>(Obj("ToolEnableParticle", popup));
+		HB_Manager manager = Obj("HB_Manager", popup).AddComponent<HB_Manager>();
+		manager.FinishParticles = Obj("FinishParticles", popup).AddComponent<ParticleSystem>();
+		manager.ToolEnableParticle = Obj("ToolEnableParticle", popup).AddComponent<ParticleSystem>();
 		manager.sideTools = Obj("SideTools", popup);
 		GameObject slot = Obj("DropperSlot", manager.sideTools, -300, -300);
 		manager.tools = new[] { slot };
-		HB_Dropper dropper = Add<HB_Dropper>(Pulsing(Tool("Dropper", slot)));
+		HB_Dropper dropper = Pulsing(Tool("Dropper", slot)).AddComponent<HB_Dropper>();
 		Img("pressed", dropper.transform.GetChild(0).gameObject, shown: false);
 		Img("drop", dropper.transform.GetChild(0).gameObject).transform.localScale = Vector3.zero;
 		dropper.dropper_hints = new[] { Obj("DropperHint1", popup, active: false), Obj("DropperHint2", popup, active: false) };
