@@ -47,8 +47,6 @@ public static class Program
 
 	static void Say(string line) => Console.WriteLine("> " + line);
 
-	public static void Wait(float seconds) => Engine.Run(seconds);
-
 	/// <summary>Runs frames until done; fails if the game never gets there.</summary>
 	public static void Until(Func<bool> done, float limit = 30)
 	{
@@ -97,7 +95,7 @@ public static class Program
 
 	public static void MainMenu()
 	{
-		Wait(1);
+		Engine.Run(1);
 		ST_MainMenuAnimation menu = Find<ST_MainMenuAnimation>();
 		Say($"Menu buttons in: play {menu.playButton.transform.localPosition}, rate {menu.rateButton.transform.localPosition}, more {menu.moreButton.transform.localPosition}");
 		SoundController sound = SoundController._SC;
@@ -106,7 +104,7 @@ public static class Program
 		for (int look = 0; look < 3; look++)
 		{
 			Say($"Play button scale {play.localScale.x:0.00}, turned {play.localEulerAngles.z:0} degrees; girl at {girl.localPosition}");
-			Wait(.6f);
+			Engine.Run(.6f);
 		}
 		ST_MainMenuManager links = Find<ST_MainMenuManager>();
 		links.MoreGames();
@@ -115,19 +113,19 @@ public static class Program
 		Say("Play tapped");
 		ST_LoadScene loader = Find<ST_LoadScene>();
 		loader.LoadScene("SelectionScreen");
-		Wait(1);
+		Engine.Run(1);
 		Say("Loading screen shown: " + loader.LoadingScreen.activeSelf);
 		Until(() => Scene == "SelectionScreen");
 	}
 
 	public static void ChooseApe(int ape)
 	{
-		Wait(.5f);
+		Engine.Run(.5f);
 		Find<ST_SelectionScript>().SelectCharacter(ape);
 		Say("Ape " + MyConstants.CHAR_NO + " chosen");
 		Find<ST_LoadScene>().LoadScene("G1");
 		Until(() => Scene == "G1");
-		Wait(.5f);
+		Engine.Run(.5f);
 	}
 
 	static bool Music() => SoundController._SC.bgMusic.isPlaying || SoundController._SC.mainMenuMusic.isPlaying;
@@ -145,14 +143,14 @@ public static class Program
 		PauseQuit menu = Find<PauseQuit>();
 		int timer = TopBar.instance.timer;
 		menu.Pause();
-		Wait(3);
+		Engine.Run(3);
 		Say($"Paused for 3 s: the timer went from {timer} to {TopBar.instance.timer}; time scale {Time.timeScale}");
 		menu.MusicBtnClick();
 		Say($"Music off: playing {Music()}, button shows {menu.musicBtnImage.sprite.name}");
 		menu.MusicBtnClick();
 		Say($"Music on: playing {Music()}, button shows {menu.musicBtnImage.sprite.name}");
 		menu.Resume();
-		Wait(2);
+		Engine.Run(2);
 		Say($"Resumed: the timer stands at {TopBar.instance.timer}");
 		Escape();
 		Say($"Escape: quit dialog shown {menu.quitPopup.activeSelf}, time scale {Time.timeScale}");
@@ -173,9 +171,9 @@ public static class Program
 		while (!popup.popup.activeSelf)
 		{
 			Say($"Time left {TopBar.instance.timer} s, time bar {TopBar.instance.timeBar.fillAmount:0.00}");
-			Wait(15);
+			Engine.Run(15);
 		}
-		Wait(3);
+		Engine.Run(3);
 		Next();
 	}
 
@@ -201,7 +199,7 @@ public static class Program
 			Say($"Tool {no} done: XP {XP.instance.XPtext.text}, heart rate {Find<HRM>().GetComponent<Text>().text}");
 		}
 		Until(() => Superhero_Popup.instance.popup.activeSelf);
-		Wait(1.5f);
+		Engine.Run(1.5f);
 		Say($"Stars in: {manager.tools.Skip(1).Count(t => t.transform.parent.Find("star").localScale.x == 1)}");
 	}
 
@@ -232,7 +230,7 @@ public static class Program
 				Engine.Frame();
 			}
 			tool.SendMessage("EndDrag");
-			Wait(3.2f);
+			Engine.Run(3.2f);
 			Report($"{target} done in {touches} touches");
 		}
 	}
@@ -245,7 +243,7 @@ public static class Program
 			tool.SendMessage("EndDrag");
 			Say("Syringe docked: " + (tool.transform.parent == site.transform));
 			tool.GetComponent<InjectionCollision>().TapInjection();
-			Wait(5);
+			Engine.Run(5);
 			Report("Injection given");
 		}
 	}
@@ -256,11 +254,11 @@ public static class Program
 		foreach (string piece in new[] { "glass", "nail" })
 		{
 			DragTo(tool.transform, At(piece), "BeingDrag");
-			Wait(.7f);
+			Engine.Run(.7f);
 			Input.mousePosition = tray;
-			Wait(.1f);
+			Engine.Run(.1f);
 			tool.SendMessage("EndDrag");
-			Wait(3.2f);
+			Engine.Run(3.2f);
 			Report(piece + " dropped on the tray");
 		}
 	}
@@ -285,7 +283,7 @@ public static class Program
 		Turn(jhilri, "LungCollider");
 		Until(() => HS_PopupManager.instance.popup.activeSelf);
 		Say("Repair popup opened: " + HS_PopupManager.instance.popup.name);
-		Wait(.5f);
+		Engine.Run(.5f);
 		if (ape == 1) Angioplasty();
 		else if (ape == 2) Valve();
 		else Bypass();
@@ -303,7 +301,7 @@ public static class Program
 		foreach (string side in sides.Length > 0 ? sides : new[] { "_left", "_right" })
 		{
 			Until(() => jhilri.tag == "MoveToolTag");
-			Wait(1.2f);
+			Engine.Run(1.2f);
 			DragTo(jhilri, At(targets + side));
 			jhilri.EndDrag();
 			click.JhilriClick();
@@ -315,12 +313,12 @@ public static class Program
 		ANG_rod rod = Find<ANG_rod>();
 		Drop(rod, "RodCollider");
 		Say("Rod docked on RodCollider");
-		Wait(4);
+		Engine.Run(4);
 		for (int tap = 1; rod.pumpCover.GetComponent<Button>().interactable; tap++)
 		{
 			rod.StrechGandagi();
 			Say($"Pump tap {tap}: mesh width {rod.jaali.transform.localScale.x:0.00}, balloon width {rod.baloon.transform.localScale.x:0.00}");
-			Wait(.5f);
+			Engine.Run(.5f);
 		}
 	}
 
@@ -330,14 +328,14 @@ public static class Program
 		Component Next(int no)
 		{
 			Until(() => manager.tools[no].tag == "Move");
-			Wait(.6f);
+			Engine.Run(.6f);
 			return manager.tools[no].transform;
 		}
 		Drop(Next(0), "damagedValve");
 		Say("Spray docked on the valve");
 		Component clip = Next(1);
 		Drop(clip, "damagedValve");
-		Wait(1);
+		Engine.Run(1);
 		Drop(clip, "damagedValve");
 		Say("Clips dropped twice");
 		Component scissor = Next(2);
@@ -347,7 +345,7 @@ public static class Program
 		Say("Scissors cut twice");
 		Component tweezer = Next(3);
 		DragTo(tweezer, At("tweezerCollider"));
-		Wait(.6f);
+		Engine.Run(.6f);
 		Input.mousePosition = At("sideTray");
 		tweezer.gameObject.SendMessage("Drag");
 		Engine.Frame();
@@ -374,7 +372,7 @@ public static class Program
 		Say("Artery 0 tapped");
 		HB_Dropper dropper = Find<HB_Dropper>();
 		Until(() => dropper.tag == "MoveToolTag");
-		Wait(1);
+		Engine.Run(1);
 		for (int spot = 0; spot < 2; spot++)
 		{
 			DragTo(dropper, artery.popups[0].transform.GetChild(spot).position);
@@ -382,7 +380,7 @@ public static class Program
 			dropper.DropperPress();
 			dropper.DropperPress();
 			dropper.DropperUnpress();
-			Wait(1.5f);
+			Engine.Run(1.5f);
 			Say($"Drop {spot + 1} given");
 		}
 	}

@@ -29,7 +29,7 @@ public class FirstAidTests : GameTest
 		Program.DragTo(cotton.transform, Program.Away, "BeingDrag");
 		Assert.Equal(Vector3.zero, cotton.transform.localPosition);
 		manager.TapToolBox();
-		Program.Wait(1);
+		Engine.Run(1);
 		Assert.Equal("MoveTool", cotton.tag);
 
 		Program.DragTo(gel.transform, Program.At("GellCollider"), "BeingDrag");
@@ -38,7 +38,7 @@ public class FirstAidTests : GameTest
 
 		Program.DragTo(cotton.transform, Program.Away, "BeingDrag");
 		cotton.SendMessage("EndDrag");
-		Program.Wait(1.5f);
+		Engine.Run(1.5f);
 		Assert.Equal(Vector3.zero, cotton.transform.localPosition);
 		Assert.Equal(0, cotton.GetComponent<CottonCollision>().collisionNo);
 		Assert.Equal(0, ToolBar.instance.bar.fillAmount);
@@ -51,7 +51,7 @@ public class FirstAidTests : GameTest
 			Program.DragTo(cotton.transform, Program.Away, "Drag");
 		}
 		cotton.SendMessage("EndDrag");
-		Program.Wait(3.2f);
+		Engine.Run(3.2f);
 		Assert.False(spot.enabled);
 		Assert.Equal(.5f, ToolBar.instance.bar.fillAmount, 2);
 		Assert.Equal(1, manager.toolNo);

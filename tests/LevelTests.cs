@@ -13,10 +13,10 @@ public class LevelTests : GameTest
 	{
 		Start("G1");
 		PauseQuit menu = Program.Find<PauseQuit>();
-		Program.Wait(2);
+		Engine.Run(2);
 		menu.Pause();
 		int timer = TopBar.instance.timer;
-		Program.Wait(3);
+		Engine.Run(3);
 		Assert.True(menu.pausePopup.activeSelf && menu.bg.activeSelf);
 		Assert.Equal(1, Count("Ad requested: pause"));
 		Assert.Equal(timer, TopBar.instance.timer);
@@ -25,7 +25,7 @@ public class LevelTests : GameTest
 		Assert.False(LevelMusic);
 		Assert.Equal("music_off", menu.musicBtnImage.sprite.name);
 		menu.Resume();
-		Program.Wait(2);
+		Engine.Run(2);
 		Assert.False(menu.bg.activeSelf);
 		Assert.True(TopBar.instance.timer < timer);
 
@@ -73,7 +73,7 @@ public class LevelTests : GameTest
 	{
 		Start("G1");
 		TopBar top = TopBar.instance;
-		Program.Wait(30);
+		Engine.Run(30);
 		Assert.Equal(60, top.timer);
 		Assert.Equal(60 / 90f, top.timeBar.fillAmount, 3);
 
@@ -81,7 +81,7 @@ public class LevelTests : GameTest
 		Assert.Equal(0, top.timeBar.fillAmount, 3);
 		Assert.StartsWith("OUT OF TIME!", Superhero_Popup.instance.popupText.text);
 		Assert.DoesNotContain("Ad requested: fail", Printed);
-		Program.Wait(5);
+		Engine.Run(5);
 		Assert.Equal(1, Count("Ad requested: fail"));
 		Program.Next();
 		Assert.Equal("SelectionScreen", Program.Scene);
@@ -96,7 +96,7 @@ public class LevelTests : GameTest
 		var shown = new HashSet<string>();
 		for (int change = 0; change < 20; change++)
 		{
-			Program.Wait(5);
+			Engine.Run(5);
 			shown.Add(rate.text);
 		}
 		Assert.True(shown.Count > 1);

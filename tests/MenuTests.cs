@@ -16,7 +16,7 @@ public class MenuTests : GameTest
 		var girlAt = new HashSet<float>();
 		for (int look = 0; look < 20; look++)
 		{
-			Program.Wait(.1f);
+			Engine.Run(.1f);
 			scales.Add(play.localScale.x);
 			turns.Add(play.localEulerAngles.z);
 			girlAt.Add(girl.localPosition.x);
@@ -54,9 +54,9 @@ public class MenuTests : GameTest
 		ST_LoadScene loader = Program.Find<ST_LoadScene>();
 		CanvasRenderer fade = Program.Find<Fade>().GetComponent<Image>().canvasRenderer;
 		loader.LoadScene("SelectionScreen");
-		Program.Wait(.2f);
+		Engine.Run(.2f);
 		Assert.Equal(1, fade.GetAlpha());
-		Program.Wait(.6f);
+		Engine.Run(.6f);
 		Assert.Equal(0, fade.GetAlpha());
 		Assert.True(loader.LoadingScreen.activeSelf);
 		Assert.DoesNotContain("Ad requested: loading", Printed);

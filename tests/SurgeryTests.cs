@@ -95,12 +95,12 @@ public class SurgeryTests : GameTest
 		Program.Until(() => jhilri.tag == "MoveToolTag");
 		Program.DragTo(jhilri, Program.Away);
 		jhilri.EndDrag();
-		Program.Wait(.5f);
+		Engine.Run(.5f);
 		Assert.Equal("JhilriSlot", jhilri.transform.parent.name);
 		Assert.Equal(Vector3.zero, jhilri.transform.localPosition);
 
 		Program.Turn(jhilri, "JhilriCollider", "_right");
-		Program.Wait(1.5f);
+		Engine.Run(1.5f);
 		Assert.Equal(0, jhilri.turn);
 		Assert.False(organs.lung_coll.activeSelf);
 		Program.Turn(jhilri, "JhilriCollider", "_left");
@@ -119,7 +119,7 @@ public class SurgeryTests : GameTest
 		ANG_rod rod = Program.Find<ANG_rod>();
 		Program.DragTo(rod, away);
 		rod.EndDrag();
-		Program.Wait(3);
+		Engine.Run(3);
 		Assert.Equal("RodTray", rod.transform.parent.name);
 		Assert.Equal(Vector3.zero, rod.transform.localPosition);
 		Assert.Equal(Vector3.zero, rod.rodPopup.transform.localScale);
@@ -131,11 +131,11 @@ public class SurgeryTests : GameTest
 		HB_Dropper dropper = Program.Find<HB_Dropper>();
 		artery.TapArtery(0);
 		Program.Until(() => dropper.tag == "MoveToolTag");
-		Program.Wait(1);
+		Engine.Run(1);
 		Program.DragTo(dropper, away);
 		dropper.EndDrag();
 		dropper.DropperPress();
-		Program.Wait(1);
+		Engine.Run(1);
 		Assert.Equal("DropperSlot", dropper.transform.parent.name);
 		Assert.Equal(Vector3.zero, dropper.transform.localPosition);
 		Assert.True(artery.popups[0].transform.GetChild(0).GetComponent<BoxCollider2D>().enabled);
@@ -152,24 +152,24 @@ public class SurgeryTests : GameTest
 		void Use(int no, string target)
 		{
 			Program.Until(() => tools[no].tag == "Move");
-			Program.Wait(.6f);
+			Engine.Run(.6f);
 			Program.Drop(tools[no].transform, target);
 		}
 		Program.Until(() => tools[0].tag == "Move");
 		Program.Find<VALVE_Tools>().EnableTool(1);
 		Use(1, "damagedValve");
-		Program.Wait(3);
+		Engine.Run(3);
 		Assert.Equal("Untagged", tools[2].tag);
 		Use(1, "damagedValve");
 		Use(2, "damagedValve");
-		Program.Wait(4);
+		Engine.Run(4);
 		Assert.Equal("Untagged", tools[3].tag);
 		Use(2, "damagedValve");
 		Program.Until(() => tools[3].tag == "Move");
 
 		Program.Find<VALVE_Tools>().EnableTool(5);
 		for (int stitch = 1; stitch <= 4; stitch++) Use(5, "stitch" + stitch);
-		Program.Wait(3);
+		Engine.Run(3);
 		Assert.Equal("Untagged", tools[6].tag);
 		Use(5, "stitch5");
 		Program.Until(() => tools[6].tag == "Move");
