@@ -322,44 +322,46 @@ public static class Program
 		}
 	}
 
+	/// <summary>Waits until the valve tool is handed out and its pop is over.</summary>
+	public static Component HandedOut(int no)
+	{
+		GameObject tool = Find<VALVE_Tools>().tools[no];
+		Until(() => tool.tag == "Move");
+		Engine.Run(.6f);
+		return tool.transform;
+	}
+
 	static void Valve()
 	{
-		VALVE_Tools manager = Find<VALVE_Tools>();
-		Component Next(int no)
-		{
-			Until(() => manager.tools[no].tag == "Move");
-			Engine.Run(.6f);
-			return manager.tools[no].transform;
-		}
-		Drop(Next(0), "damagedValve");
+		Drop(HandedOut(0), "damagedValve");
 		Say("Spray docked on the valve");
-		Component clip = Next(1);
+		Component clip = HandedOut(1);
 		Drop(clip, "damagedValve");
 		Engine.Run(1);
 		Drop(clip, "damagedValve");
 		Say("Clips dropped twice");
-		Component scissor = Next(2);
+		Component scissor = HandedOut(2);
 		Drop(scissor, "damagedValve");
 		Until(() => scissor.tag == "Move");
 		Drop(scissor, "damagedValve");
 		Say("Scissors cut twice");
-		Component tweezer = Next(3);
+		Component tweezer = HandedOut(3);
 		DragTo(tweezer, At("tweezerCollider"));
 		Engine.Run(.6f);
 		Input.mousePosition = At("sideTray");
 		tweezer.gameObject.SendMessage("Drag");
 		Engine.Frame();
 		Say("Old valve taken to the side tray");
-		Drop(Next(4), "damagedValve");
+		Drop(HandedOut(4), "damagedValve");
 		Say("New valve in place");
-		Component needle = Next(5);
+		Component needle = HandedOut(5);
 		for (int stitch = 1; stitch <= 5; stitch++)
 		{
 			Until(() => needle.tag == "Move");
 			Drop(needle, "stitch" + stitch);
 			Say("Stitch " + stitch);
 		}
-		Component dropper = Next(6);
+		Component dropper = HandedOut(6);
 		Drop(dropper, "damagedValve");
 		dropper.GetComponent<VALVE_Dropper>().PointerDown(dropper.gameObject);
 		Say("Dropper docked and pressed");

@@ -149,12 +149,7 @@ public class SurgeryTests : GameTest
 		HS_PopupManager.instance.OpenPopup();
 		Engine.Frame();
 		GameObject[] tools = Program.Find<VALVE_Tools>().tools;
-		void Use(int no, string target)
-		{
-			Program.Until(() => tools[no].tag == "Move");
-			Engine.Run(.6f);
-			Program.Drop(tools[no].transform, target);
-		}
+		void Use(int no, string target) => Program.Drop(Program.HandedOut(no), target);
 		Program.Until(() => tools[0].tag == "Move");
 		Program.Find<VALVE_Tools>().EnableTool(1);
 		Use(1, "damagedValve");
