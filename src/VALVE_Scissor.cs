@@ -68,7 +68,7 @@ public class VALVE_Scissor : MonoBehaviour
     /// Total timing: 0.5 s wait, then 1.0 s of blade rotation before the blades stop and the
     /// scissor turns upright.
     /// </summary>
-    IEnumerator ScissorAnimation(int num)
+    IEnumerator ScissorAnimation(int cutNo)
     {
         yield return new WaitForSeconds(0.5f);
         moving_tool.transform.GetChild(0).GetComponent<TweenRotation>().enabled = true;
@@ -89,9 +89,9 @@ public class VALVE_Scissor : MonoBehaviour
         iTween.RotateTo(this.gameObject, iTween.Hash("z", 0, "time", 0.2f, "islocal", true, "easetype", iTween.EaseType.linear));
 
         // The first cut re-arms the scissor; the second one retires it and moves the level on.
-        if (num == 1)
+        if (cutNo == 1)
         {
-            StartCoroutine(MoveBackScissorTemp(num));
+            StartCoroutine(MoveBackScissorTemp(cutNo));
         }
         else
         {
@@ -99,7 +99,7 @@ public class VALVE_Scissor : MonoBehaviour
         }
     }
 
-    IEnumerator MoveBackScissorTemp(int num)
+    IEnumerator MoveBackScissorTemp(int cutNo)
     {
         yield return new WaitForSeconds(0.5f);
         _sc.particlesEffect();
@@ -109,7 +109,7 @@ public class VALVE_Scissor : MonoBehaviour
         iTween.MoveTo(this.gameObject, iTween.Hash("position", returnPosition, "time", 0.3f, "islocal", true));
         // Waits 0.01 s past the 0.3 s tween so images swap after the scissor arrives.
         yield return new WaitForSeconds(0.31f);
-        ChangeImages(num);
+        ChangeImages(cutNo);
     }
 
     IEnumerator MoveBackScissor()
@@ -159,9 +159,9 @@ public class VALVE_Scissor : MonoBehaviour
         }
     }
 
-    void ChangeImages(int num)
+    void ChangeImages(int cutNo)
     {
-        if(num == 1)
+        if(cutNo == 1)
         {
             // Restoring the tag and collider lets the scissor be dragged and dropped for the
             // second cut.

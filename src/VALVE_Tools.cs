@@ -44,7 +44,7 @@ public class VALVE_Tools : MonoBehaviour {
 		StartCoroutine (Enable (tool_no));
 	}
 
-	IEnumerator Enable(int num) {
+	IEnumerator Enable(int tool_no) {
 		yield return new WaitForSeconds(.5f);
 
 		// The single enable particle is reparented onto whichever tool is current, so only one
